@@ -38,7 +38,6 @@ using Orientation = System.Windows.Controls.Orientation;
 using Path = System.IO.Path;
 using PlayLauncher.DataStructures;
 using PlayLauncher.Helpers;
-using PlayLauncher.Properties;
 using PlayLauncher.Utilities;
 using PlayLauncher.Utilities.SpeechFunctions;
 using Point = System.Windows.Point;
@@ -227,6 +226,7 @@ namespace PlayLauncher
           DevUser = UserInformation.User_Name;
         else
           DevUser = Security.Decrypt("ENCRYPTED_DEV_USER", ivString);
+        PDU.Instance.DevUser = DevUser;
 
         PlayDesignerVersion = GetPlayDesignerVersionFromDatabase();
 

@@ -1,0 +1,4 @@
+namespace PlayLauncher.DataStructures
+{
+    public enum UserEnum { Rep, Internal, Sold, Administrator, Developer }
+}
