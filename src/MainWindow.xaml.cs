@@ -276,7 +276,7 @@ namespace PlayLauncher
         HDD_Name = hardwareCredentials.HDD_Name,
         HDD_Serial = hardwareCredentials.HDD_Serial,
         BIOS_SM = hardwareCredentials.BIOS_SM,
-        BIOS_Serial = hardwareCredentials.HDD_Serial,
+        BIOS_Serial = hardwareCredentials.BIOS_Serial,
         BIOS_Caption = hardwareCredentials.BIOS_Caption,
         BIOS_Maker = hardwareCredentials.BIOS_Maker
       });

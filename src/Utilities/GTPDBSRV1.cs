@@ -197,7 +197,7 @@ namespace PlayLauncher.Utilities
                     //This means we found one row for this hardware
                     if (LPDU.Count == 1)
                     {
-                        return PDU;
+                        return LPDU[0];
                     }
                     else
                     {
