@@ -19,8 +19,11 @@ namespace PlayLauncher.Helpers
 
         public bool OkayPressed { get { return _OkayPressed; } }
         private bool _OkayPressed = false;
-        public bool Cancel { get { return _Cancel; } }
-        private bool _Cancel = false;
+        /// <summary>
+        /// Read once the window has closed: any close but OK, by the Cancel button or the title
+        /// bar alike, counts as Cancel.
+        /// </summary>
+        public bool Cancel { get { return !_OkayPressed; } }
         #endregion
 
         /// <summary>
@@ -58,15 +61,6 @@ namespace PlayLauncher.Helpers
         private void CancelBtn_Click(object sender, RoutedEventArgs e)
         {
             Close();
-        }
-
-        /// <summary>
-        /// Closing by any way but OK, Cancel or the title bar alike, counts as Cancel.
-        /// </summary>
-        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
-        {
-            if (!_OkayPressed)
-                _Cancel = true;
         }
         #endregion
     }
