@@ -168,8 +168,8 @@ namespace PlayLauncher.Utilities
                                         PDU.UserLibrary = reader["UserLibrary"].ToString().Trim();
                                         PDU.UserFeatures = reader["UserFeatures"].ToString().Trim();
                                         PDU.UserClass = reader["UserClass"].ToString().Trim();
-                                        PDU.UserType = (reader["UserType"] != null) ? reader["UserType"].ToString().Trim() : "Rep"; //Database incorrectly stores this value as TEXT so we'll check for null
-                                        PDU.TrueUserType = (reader["TrueUserType"] != null) ? reader["TrueUserType"].ToString().Trim() : "Rep";
+                                        PDU.UserType = (reader["UserType"] != DBNull.Value) ? reader["UserType"].ToString().Trim() : "Rep"; //Database incorrectly stores this value as TEXT so we'll check for null
+                                        PDU.TrueUserType = (reader["TrueUserType"] != DBNull.Value) ? reader["TrueUserType"].ToString().Trim() : "Rep";
 
                                         if (((PDU.TrueUserType.ToUpper() == "DEVELOPER") || (PDU.TrueUserType.ToUpper() == "ADMINISTRATOR")) && mw.PlayDesignerConfigSettings.UserTypeOverride != string.Empty)
                                         {
@@ -181,11 +181,11 @@ namespace PlayLauncher.Utilities
                                         if (reader["Version"] != null) { PDU.Version = reader["Version"].ToString().Trim(); }
                                         if (reader["TimeStamp"] != null) { PDU.TimeStamp = reader["TimeStamp"].ToString().Trim(); }
                                         if (reader["ActivityTimeStamp"] != null) { PDU.ActivityTimeStamp = reader["ActivityTimeStamp"].ToString().Trim(); }
-                                        if (reader["PriceAdjustment"] != null) { PDU.PriceAdjustment = reader["PriceAdjustment"].ToString().Trim(); } else PDU.PriceAdjustment = "1";
-                                        if (reader["Pricing"] != null) { PDU.Pricing = reader["Pricing"].ToString().Trim(); } else PDU.Pricing = "0";
-                                        if (reader["Active"] != null) { PDU.Active = reader["Active"].ToString().Trim(); } else PDU.Active = "0";
-                                        if (reader["AX"] != null) { PDU.AX = reader["AX"].ToString().Trim(); } else PDU.AX = "0";
-                                        if (reader["PM"] != null) { PDU.PM = reader["PM"].ToString().Trim(); } else PDU.PM = "0";
+                                        if (reader["PriceAdjustment"] != DBNull.Value) { PDU.PriceAdjustment = reader["PriceAdjustment"].ToString().Trim(); } else PDU.PriceAdjustment = "1";
+                                        if (reader["Pricing"] != DBNull.Value) { PDU.Pricing = reader["Pricing"].ToString().Trim(); } else PDU.Pricing = "0";
+                                        if (reader["Active"] != DBNull.Value) { PDU.Active = reader["Active"].ToString().Trim(); } else PDU.Active = "0";
+                                        if (reader["AX"] != DBNull.Value) { PDU.AX = reader["AX"].ToString().Trim(); } else PDU.AX = "0";
+                                        if (reader["PM"] != DBNull.Value) { PDU.PM = reader["PM"].ToString().Trim(); } else PDU.PM = "0";
 
                                         LPDU.Add(PDU);
                                     }
@@ -369,8 +369,11 @@ namespace PlayLauncher.Utilities
                                 {
                                     VT.Points = reader["Application_Version"]?.ToString() ?? "";
                                     string[] s = reader["Application_Updated"].ToString().Trim().Split('-');
-                                    VT.Freestanding_Multiplier = Convert.ToDouble(s[0].Substring(2, 5));
-                                    VT.SiteFurnishings_Multiplier = Convert.ToDouble(s[1].Substring(2, 5));
+                                    if (s.Length > 1)
+                                    {
+                                        VT.Freestanding_Multiplier = Convert.ToDouble(s[0].Substring(2, s[0].Length - 2));
+                                        VT.SiteFurnishings_Multiplier = Convert.ToDouble(s[1].Substring(2, s[1].Length - 2));
+                                    }
 
                                     if (reader["Previous_Filename"] != null && reader["Previous_Filename"].ToString().Trim() != string.Empty)
                                         VT.PointsStartDate = DateTime.Parse(reader["Previous_Filename"].ToString().Trim());
@@ -635,8 +638,11 @@ namespace PlayLauncher.Utilities
                                 {
                                     VT.Points = reader["Application_Version"]?.ToString() ?? "";
                                     string[] s = (reader["Application_Updated"]?.ToString() ?? "").Split('-');
-                                    VT.Freestanding_Multiplier = Convert.ToDouble(s[0].Substring(2, s[0].Length - 2));
-                                    VT.SiteFurnishings_Multiplier = Convert.ToDouble(s[1].Substring(2, s[1].Length - 2));
+                                    if (s.Length > 1)
+                                    {
+                                        VT.Freestanding_Multiplier = Convert.ToDouble(s[0].Substring(2, s[0].Length - 2));
+                                        VT.SiteFurnishings_Multiplier = Convert.ToDouble(s[1].Substring(2, s[1].Length - 2));
+                                    }
                                 }
                             }
                         }

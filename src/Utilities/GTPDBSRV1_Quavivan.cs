@@ -156,7 +156,7 @@ namespace PlayLauncher.Utilities
 
                                     userData.UserClass = reader["UserClass"].ToString().Trim();
                                     userData.User = UserEnum.Rep;
-                                    userData.TrueUserType = reader["UserType"] != null ? reader["UserType"].ToString().Trim() : "Rep";
+                                    userData.TrueUserType = reader["UserType"] != DBNull.Value ? reader["UserType"].ToString().Trim() : "Rep";
                                     switch (userData.TrueUserType.ToUpper())
                                     {
                                         case "REP":
@@ -177,10 +177,10 @@ namespace PlayLauncher.Utilities
 
                                     userData.RegNumber = reader["RegNumber"].ToString().Trim();
                                     userData.PriceAdjustment = reader["PriceAdjustment"].ToString().Trim();
-                                    userData.Pricing = reader["Pricing"] != null ? Convert.ToInt32(reader["Pricing"].ToString().Trim()) : 0;
-                                    userData.AX = reader["AX"] != null ? Convert.ToInt32(reader["AX"].ToString().Trim()) : 0;
-                                    userData.PM = reader["PM"] != null ? Convert.ToInt32(reader["PM"].ToString().Trim()) : 0;
-                                    userData.Active = reader["Active"] != null ? Convert.ToInt32(reader["Active"].ToString().Trim()) : 0;
+                                    userData.Pricing = reader["Pricing"] != DBNull.Value ? Convert.ToInt32(reader["Pricing"].ToString().Trim()) : 0;
+                                    userData.AX = reader["AX"] != DBNull.Value ? Convert.ToInt32(reader["AX"].ToString().Trim()) : 0;
+                                    userData.PM = reader["PM"] != DBNull.Value ? Convert.ToInt32(reader["PM"].ToString().Trim()) : 0;
+                                    userData.Active = reader["Active"] != DBNull.Value ? Convert.ToInt32(reader["Active"].ToString().Trim()) : 0;
 
                                     users.Add(userData);
                                 }
@@ -356,8 +356,11 @@ namespace PlayLauncher.Utilities
                                 {
                                     pdauser.Points = reader["Application_Version"] != null ? reader["Application_Version"].ToString() : "";
                                     string[] mults = reader["Application_Updated"].ToString().Trim().Split('-');
-                                    pdauser.Freestanding_Multiplier = Convert.ToDouble(mults[0].Substring(2, 5));
-                                    pdauser.SiteFurnishings_Multiplier = Convert.ToDouble(mults[1].Substring(2, 5));
+                                    if (mults.Length > 1)
+                                    {
+                                        pdauser.Freestanding_Multiplier = Convert.ToDouble(mults[0].Substring(2, mults[0].Length - 2));
+                                        pdauser.SiteFurnishings_Multiplier = Convert.ToDouble(mults[1].Substring(2, mults[1].Length - 2));
+                                    }
 
                                     if (reader["Previous_Filename"] != null && reader["Previous_Filename"].ToString().Trim() != string.Empty)
                                         pdauser.PointsStartDate = DateTime.Parse(reader["Previous_Filename"].ToString().Trim());
@@ -609,8 +612,11 @@ namespace PlayLauncher.Utilities
                                 {
                                     pdauser.Points = reader["Application_Version"] != null ? reader["Application_Version"].ToString() : "";
                                     string[] mults = reader["Application_Updated"] != null ? reader["Application_Updated"].ToString().Split('-'): "".Split('-');
-                                    pdauser.Freestanding_Multiplier = Convert.ToDouble(mults[0].Substring(2, mults[0].Length - 2));
-                                    pdauser.SiteFurnishings_Multiplier = Convert.ToDouble(mults[1].Substring(2, mults[1].Length - 2));
+                                    if (mults.Length > 1)
+                                    {
+                                        pdauser.Freestanding_Multiplier = Convert.ToDouble(mults[0].Substring(2, mults[0].Length - 2));
+                                        pdauser.SiteFurnishings_Multiplier = Convert.ToDouble(mults[1].Substring(2, mults[1].Length - 2));
+                                    }
                                 }
                             }
                         }
@@ -789,19 +795,19 @@ namespace PlayLauncher.Utilities
                                         userData.UserLibrary = reader["UserLibrary"].ToString().Trim();
                                         userData.UserFeatures = reader["UserFeatures"].ToString().Trim();
                                         userData.UserClass = reader["UserClass"].ToString().Trim();
-                                        userData.UserType = reader["UserType"] != null ? reader["UserType"].ToString().Trim() : "Rep";
-                                        userData.TrueUserType = reader["TrueUserType"] != null ? reader["TrueUserType"].ToString().Trim() : "Rep";
+                                        userData.UserType = reader["UserType"] != DBNull.Value ? reader["UserType"].ToString().Trim() : "Rep";
+                                        userData.TrueUserType = reader["TrueUserType"] != DBNull.Value ? reader["TrueUserType"].ToString().Trim() : "Rep";
 
 
-                                        if (userData.TrueUserType.ToUpper() == "DEVELOPER" || (userData.TrueUserType.ToUpper() == "ADMINISTRATOR" && mw.PlayDesignerConfigSettings.UserTypeOverride != string.Empty))
+                                        if ((userData.TrueUserType.ToUpper() == "DEVELOPER" || userData.TrueUserType.ToUpper() == "ADMINISTRATOR") && mw.PlayDesignerConfigSettings.UserTypeOverride != string.Empty)
                                         {
                                             userData.UserType = mw.PlayDesignerConfigSettings.UserTypeOverride;
                                         }
                                         else
                                             userData.UserType = userData.TrueUserType;
 
-                                        if (reader["Active"] != null) userData.Active = reader["Active"].ToString().Trim(); else userData.Active = "0";
-                                        if (reader["PM"] != null) userData.PM = reader["PM"].ToString().Trim(); else userData.PM = "0";
+                                        if (reader["Active"] != DBNull.Value) userData.Active = reader["Active"].ToString().Trim(); else userData.Active = "0";
+                                        if (reader["PM"] != DBNull.Value) userData.PM = reader["PM"].ToString().Trim(); else userData.PM = "0";
 
                                         users.Add(userData);
                                     }
@@ -1036,8 +1042,8 @@ namespace PlayLauncher.Utilities
                                     while (reader.Read())
                                     {
                                         contactID = Convert.ToInt32(reader["Contact_ID"].ToString().Trim());
-                                        sales = reader["Sales"] != null ? Convert.ToInt32(reader["Sales"].ToString().Trim()) == 1 ? true : false : false;
-                                        admin = reader["Admin"] != null ? Convert.ToInt32(reader["Admin"].ToString().Trim()) == 1 ? true : false : false;
+                                        sales = reader["Sales"] != DBNull.Value ? Convert.ToInt32(reader["Sales"].ToString().Trim()) == 1 ? true : false : false;
+                                        admin = reader["Admin"] != DBNull.Value ? Convert.ToInt32(reader["Admin"].ToString().Trim()) == 1 ? true : false : false;
                                     }
                                 }
                             }
@@ -1112,8 +1118,8 @@ namespace PlayLauncher.Utilities
                                             Company_Main_Contact = reader["Company_Main_Contact"].ToString().Trim(),
                                             Company_Counties_Exclusive = reader["Company_Counties_Exclusive"].ToString().Trim(),
                                             Company_Counties_NonExclusive = reader["Company_Counties_NonExclusive"].ToString().Trim(),
-                                            DiscountAdjustment = reader["DiscountAdjustment"] != null ? Convert.ToDouble(reader["DiscountAdjustment"].ToString().Trim()) : 1.0,
-                                            SFDiscountAdjustment = reader["SFDiscountAdjustment"] != null ? Convert.ToDouble(reader["SFDiscountAdjustment"].ToString().Trim()) : 1.0,
+                                            DiscountAdjustment = reader["DiscountAdjustment"] != DBNull.Value ? Convert.ToDouble(reader["DiscountAdjustment"].ToString().Trim()) : 1.0,
+                                            SFDiscountAdjustment = reader["SFDiscountAdjustment"] != DBNull.Value ? Convert.ToDouble(reader["SFDiscountAdjustment"].ToString().Trim()) : 1.0,
                                             Active = reader["Active"].ToString().Trim(),
                                         };
 
@@ -1170,41 +1176,41 @@ namespace PlayLauncher.Utilities
                                         u.User_Name = reader["User_Name"] != null ? reader["User_Name"].ToString().Trim() : string.Empty;
                                         u.Email = reader["Email"] != null ? reader["Email"].ToString().Trim() : string.Empty;
                                         u.Cypher = reader["Cypher"].ToString().Trim();
-                                        u.Department = reader["Department"] != null ? reader["Department"].ToString().Trim() : "---";
-                                        u.HardwareID = reader["HardwareID"] != null ? reader["HardwareID"].ToString().Trim() : "---";
-                                        u.CPU_ID = reader["CPU_ID"] != null ? reader["CPU_ID"].ToString().Trim() : "---";
-                                        u.CPU_Name = reader["CPU_Name"] != null ? reader["CPU_Name"].ToString().Trim() : "---";
-                                        u.CPU_Family = reader["CPU_Family"] != null ? reader["CPU_Family"].ToString().Trim() : "---";
-                                        u.CPU_Cores = reader["CPU_Cores"] != null ? reader["CPU_Cores"].ToString().Trim() : "---";
-                                        u.CPU_Score = reader["CPU_Score"] != null ? reader["CPU_Score"].ToString().Trim() : "---";
-                                        u.HDD_Serial = reader["HDD_Serial"] != null ? reader["HDD_Serial"].ToString().Trim() : "---";
-                                        u.HDD_Name = reader["HDD_Name"] != null ? reader["HDD_Name"].ToString().Trim() : "---";
-                                        u.HDD_Space = reader["HDD_Space"] != null ? reader["HDD_Space"].ToString().Trim() : "---";
-                                        u.HDD_ID = reader["HDD_ID"] != null ? reader["HDD_ID"].ToString().Trim() : "---";
-                                        u.BIOS_SM = reader["BIOS_SM"] != null ? reader["BIOS_SM"].ToString().Trim() : "---";
-                                        u.BIOS_Serial = reader["BIOS_Serial"] != null ? reader["BIOS_Serial"].ToString().Trim() : "---";
-                                        u.BIOS_Caption = reader["BIOS_Caption"] != null ? reader["BIOS_Caption"].ToString().Trim() : "---";
-                                        u.BIOS_Maker = reader["BIOS_Maker"] != null ? reader["BIOS_Maker"].ToString().Trim() : "---";
-                                        u.BIOS_ID = reader["BIOS_ID"] != null ? reader["BIOS_ID"].ToString().Trim() : "---";
-                                        u.SystemMemory = reader["SystemMemory"] != null ? reader["SystemMemory"].ToString().Trim() : "---";
-                                        u.UserLibrary = reader["UserLibrary"] != null ? reader["UserLibrary"].ToString().Trim() : "Local";
-                                        u.UserFeatures = reader["UserFeatures"] != null ? reader["UserFeatures"].ToString().Trim() : "Rep";
-                                        u.UserClass = reader["UserClass"] != null ? reader["UserClass"].ToString().Trim() : "Distributor";
-                                        u.UserType = reader["UserType"] != null ? reader["UserType"].ToString().Trim() : "Rep";
+                                        u.Department = reader["Department"] != DBNull.Value ? reader["Department"].ToString().Trim() : "---";
+                                        u.HardwareID = reader["HardwareID"] != DBNull.Value ? reader["HardwareID"].ToString().Trim() : "---";
+                                        u.CPU_ID = reader["CPU_ID"] != DBNull.Value ? reader["CPU_ID"].ToString().Trim() : "---";
+                                        u.CPU_Name = reader["CPU_Name"] != DBNull.Value ? reader["CPU_Name"].ToString().Trim() : "---";
+                                        u.CPU_Family = reader["CPU_Family"] != DBNull.Value ? reader["CPU_Family"].ToString().Trim() : "---";
+                                        u.CPU_Cores = reader["CPU_Cores"] != DBNull.Value ? reader["CPU_Cores"].ToString().Trim() : "---";
+                                        u.CPU_Score = reader["CPU_Score"] != DBNull.Value ? reader["CPU_Score"].ToString().Trim() : "---";
+                                        u.HDD_Serial = reader["HDD_Serial"] != DBNull.Value ? reader["HDD_Serial"].ToString().Trim() : "---";
+                                        u.HDD_Name = reader["HDD_Name"] != DBNull.Value ? reader["HDD_Name"].ToString().Trim() : "---";
+                                        u.HDD_Space = reader["HDD_Space"] != DBNull.Value ? reader["HDD_Space"].ToString().Trim() : "---";
+                                        u.HDD_ID = reader["HDD_ID"] != DBNull.Value ? reader["HDD_ID"].ToString().Trim() : "---";
+                                        u.BIOS_SM = reader["BIOS_SM"] != DBNull.Value ? reader["BIOS_SM"].ToString().Trim() : "---";
+                                        u.BIOS_Serial = reader["BIOS_Serial"] != DBNull.Value ? reader["BIOS_Serial"].ToString().Trim() : "---";
+                                        u.BIOS_Caption = reader["BIOS_Caption"] != DBNull.Value ? reader["BIOS_Caption"].ToString().Trim() : "---";
+                                        u.BIOS_Maker = reader["BIOS_Maker"] != DBNull.Value ? reader["BIOS_Maker"].ToString().Trim() : "---";
+                                        u.BIOS_ID = reader["BIOS_ID"] != DBNull.Value ? reader["BIOS_ID"].ToString().Trim() : "---";
+                                        u.SystemMemory = reader["SystemMemory"] != DBNull.Value ? reader["SystemMemory"].ToString().Trim() : "---";
+                                        u.UserLibrary = reader["UserLibrary"] != DBNull.Value ? reader["UserLibrary"].ToString().Trim() : "Local";
+                                        u.UserFeatures = reader["UserFeatures"] != DBNull.Value ? reader["UserFeatures"].ToString().Trim() : "Rep";
+                                        u.UserClass = reader["UserClass"] != DBNull.Value ? reader["UserClass"].ToString().Trim() : "Distributor";
+                                        u.UserType = reader["UserType"] != DBNull.Value ? reader["UserType"].ToString().Trim() : "Rep";
                                         if (u.UserType.ToUpper()=="DEVELOPER" && u.User_Name != "DevUser01")
                                             u.UserType = "Administrator";
-                                        u.TrueUserType = reader["TrueUserType"] != null ? reader["TrueUserType"].ToString().Trim() : "Rep";
+                                        u.TrueUserType = reader["TrueUserType"] != DBNull.Value ? reader["TrueUserType"].ToString().Trim() : "Rep";
                                         if (u.TrueUserType.ToUpper() == "DEVELOPER" && u.User_Name != "DevUser01")
                                             u.TrueUserType = "Administrator";
-                                        u.RegNumber = reader["RegNumber"] != null ? reader["RegNumber"].ToString().Trim() : "---";
-                                        u.PriceAdjustment = reader["PriceAdjustment"] != null ? reader["PriceAdjustment"].ToString().Trim() : "1";
-                                        u.Pricing = reader["Pricing"] != null ? reader["Pricing"].ToString().Trim() : "0";
-                                        u.Active = reader["Active"] != null ? reader["Active"].ToString().Trim() : "0";
-                                        u.AX = reader["AX"] != null ? reader["AX"].ToString().Trim() : "0";
-                                        u.PM = reader["PM"] != null ? reader["PM"].ToString().Trim() : "0";
-                                        u.Version = reader["Version"] != null ? reader["Version"].ToString().Trim() : "---";
-                                        u.TimeStamp = reader["TimeStamp"] != null ? reader["TimeStamp"].ToString().Trim() : "---";
-                                        u.ActivityTimeStamp = reader["ActivityTimeStamp"] != null ? reader["ActivityTimeStamp"].ToString().Trim() : "---";
+                                        u.RegNumber = reader["RegNumber"] != DBNull.Value ? reader["RegNumber"].ToString().Trim() : "---";
+                                        u.PriceAdjustment = reader["PriceAdjustment"] != DBNull.Value ? reader["PriceAdjustment"].ToString().Trim() : "1";
+                                        u.Pricing = reader["Pricing"] != DBNull.Value ? reader["Pricing"].ToString().Trim() : "0";
+                                        u.Active = reader["Active"] != DBNull.Value ? reader["Active"].ToString().Trim() : "0";
+                                        u.AX = reader["AX"] != DBNull.Value ? reader["AX"].ToString().Trim() : "0";
+                                        u.PM = reader["PM"] != DBNull.Value ? reader["PM"].ToString().Trim() : "0";
+                                        u.Version = reader["Version"] != DBNull.Value ? reader["Version"].ToString().Trim() : "---";
+                                        u.TimeStamp = reader["TimeStamp"] != DBNull.Value ? reader["TimeStamp"].ToString().Trim() : "---";
+                                        u.ActivityTimeStamp = reader["ActivityTimeStamp"] != DBNull.Value ? reader["ActivityTimeStamp"].ToString().Trim() : "---";
 
                                         switch (KeyDefinition)
                                         {
@@ -1305,8 +1311,8 @@ namespace PlayLauncher.Utilities
                                         string padj = reader["PriceAdjustment"] != null ? reader["PriceAdjustment"].ToString().Trim() : "1";
                                         if (padj != string.Empty)
                                             priceadjustment = Convert.ToDouble(reader["PriceAdjustment"].ToString().Trim());
-                                        double discountadjustment = reader["DiscountAdjustment"] != null ? Convert.ToDouble(reader["DiscountAdjustment"].ToString().Trim()) : 1.0;
-                                        double sfdiscountadjustment = reader["SFDiscountAdjustment"] != null ? Convert.ToDouble(reader["SFDiscountAdjustment"].ToString().Trim()) : 1.0;
+                                        double discountadjustment = reader["DiscountAdjustment"] != DBNull.Value ? Convert.ToDouble(reader["DiscountAdjustment"].ToString().Trim()) : 1.0;
+                                        double sfdiscountadjustment = reader["SFDiscountAdjustment"] != DBNull.Value ? Convert.ToDouble(reader["SFDiscountAdjustment"].ToString().Trim()) : 1.0;
                                         string active = reader["Active"].ToString().Trim();
 
                                         DistributorCompanyExt Company = new DistributorCompanyExt
