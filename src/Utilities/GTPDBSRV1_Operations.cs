@@ -24,7 +24,7 @@ namespace PlayLauncher.Utilities
 		private static String _PDC = Security.Decrypt("VogJ3fgb}Y[,[", salt);
 
 
-		private static String _SQL_Connection_String = String.Format("Server={0}; Database={1}; UID={2}; Pwd={3};Encrypt=True; TrustServerCertificate=True; ConnectRetryCount=3; ConnectRetryInterval=5; Connection Timeout=15;", _SRVDC, _DBDC, _UDC, _PDC);
+		private static String _SQL_Connection_String = String.Format("Server={0}; Database={1}; UID={2}; Pwd={3};Encrypt=True; TrustServerCertificate=False; ConnectRetryCount=3; ConnectRetryInterval=5; Connection Timeout=15;", _SRVDC, _DBDC, _UDC, _PDC);
 		private static String _FQTableName = "PartRequests.FreightQuotes";
 		private static Int32 _Timeout = 30;
 		private static String _Pooling = "false";
