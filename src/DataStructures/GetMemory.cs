@@ -11,10 +11,11 @@ public class GetMemory
 
         try
         {
-            ManagementObjectSearcher Showvariable = new ManagementObjectSearcher("root\\CIMV2",
+            using ManagementObjectSearcher Showvariable = new ManagementObjectSearcher("root\\CIMV2",
                                            "SELECT TotalPhysicalMemory FROM Win32_ComputerSystem");
+            using ManagementObjectCollection Results = Showvariable.Get();
             double dOut;
-            foreach (ManagementObject ShowMe in Showvariable.Get())
+            foreach (ManagementObject ShowMe in Results)
             {
                 if (Double.TryParse(Convert.ToString(ShowMe["TotalPhysicalMemory"]), out dOut))
                 {

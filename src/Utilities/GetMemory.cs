@@ -15,8 +15,9 @@ namespace PlayLauncher.Utilities
 
 			try
 			{
-				var searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT TotalPhysicalMemory FROM Win32_ComputerSystem");
-				foreach (ManagementObject item in searcher.Get())
+				using var searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT TotalPhysicalMemory FROM Win32_ComputerSystem");
+				using ManagementObjectCollection results = searcher.Get();
+				foreach (ManagementObject item in results)
 				{
 					double bytes;
 					if (double.TryParse((Convert.ToString(item["TotalPhysicalMemory"])), out bytes))
