@@ -15,6 +15,7 @@ namespace PlayLauncher
                 string commonPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 
                 commonPath += "\\PlayDesigner";
+                Directory.CreateDirectory(commonPath);
 
                 commonPath += "\\PlayDesigner" + ".filename";
 
@@ -22,7 +23,6 @@ namespace PlayLauncher
                 // earlier launches would pile up.
                 if(File.Exists(commonPath))
                     File.Delete(commonPath);
-                // The PlayDesigner folder must already exist, or opening the writer throws.
                 using (StreamWriter writer = new StreamWriter(commonPath, true))
                 {
 
@@ -30,10 +30,10 @@ namespace PlayLauncher
                     if (e.Args.Count() > 1)
                     {
                         String filename = String.Empty;
-                        foreach (string item in e.Args)
+                        for (int i = 0; i < e.Args.Length; i++)
                         {
-                            filename += item;
-                            if(item != e.Args.Last())
+                            filename += e.Args[i];
+                            if(i != e.Args.Length - 1)
                                 filename += " ";
                         }
                         writer.Write(filename);
