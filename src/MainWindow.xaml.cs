@@ -449,7 +449,7 @@ namespace PlayLauncher
 
       if (versionInfo.Comments != string.Empty)
       {
-        _PlayDesignerConfigSettings.Local_ApplicationVersion = $"{versionInfo.Comments.Substring(0, 9)}";
+        _PlayDesignerConfigSettings.Local_ApplicationVersion = versionInfo.Comments.Length > 9 ? $"{versionInfo.Comments.Substring(0, 9)}" : versionInfo.Comments;
         var appAlpha = string.Empty;
 
         if (versionInfo.Comments.ToString().Length > 9)
@@ -693,7 +693,7 @@ namespace PlayLauncher
 
       _PlayDesignerConfigSettings.KCDFilename = configRoot.Root.Element("Settings").Descendants("Misc").Descendants("KCDFilename").First().Value;
 
-      if (configRoot.Root.Element("Settings").Descendants("Misc").Descendants("ColorWarning") != null)
+      if (configRoot.Root.Element("Settings").Descendants("Misc").Descendants("ColorWarning").Count() > 0)
         _PlayDesignerConfigSettings.ColorWarning = (configRoot.Root.Element("Settings").Descendants("Misc").Descendants("ColorWarning").First().Value == "true" ? true : false);
 
       if (configRoot.Root.Element("Settings").Descendants("Misc").Descendants("GridBackground").Count() > 0)
@@ -704,7 +704,7 @@ namespace PlayLauncher
 
       _PlayDesignerConfigSettings.LastDataUpdate = configRoot.Root.Element("Settings").Descendants("Misc").Descendants("LastDataUpdate").First().Value;
 
-      if (configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTabBackground") != null && configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab2DBackground").Count() == 0)
+      if (configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTabBackground").Count() > 0 && configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab2DBackground").Count() == 0)
       {
         string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTabBackground").First().Value.ToString().Split(',');
 
@@ -740,7 +740,7 @@ namespace PlayLauncher
         _PlayDesignerConfigSettings.DesignTab3DBackground = Color.FromArgb(Alpha, Red, Green, Blue);
       }
 
-      if (configRoot.Root.Element("Settings").Descendants("UI").Descendants("MainMenuBarColor") != null)
+      if (configRoot.Root.Element("Settings").Descendants("UI").Descendants("MainMenuBarColor").Count() > 0)
       {
         string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("MainMenuBarColor").First().Value.ToString().Split(',');
 
@@ -1090,6 +1090,8 @@ namespace PlayLauncher
       {
         return false;
       }
+      else if (localVersion > pubVersion)
+        return true;
       else if (localVersion == pubVersion)
       {
         if (appalpha != alpha && alpha != string.Empty)
@@ -1123,7 +1125,7 @@ namespace PlayLauncher
       if (File.Exists(_PlayDesignerExe))
       {
         FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(_PlayDesignerExe);
-        var appVersion = $"{versionInfo.Comments.Substring(0, 9)}";
+        var appVersion = versionInfo.Comments.Length > 9 ? $"{versionInfo.Comments.Substring(0, 9)}" : versionInfo.Comments;
         var appAlpha = versionInfo.Comments.Length > 9 ? $"{versionInfo.Comments.Substring(9, 1)}" : string.Empty;
         _AppVersion = appVersion;
         _AppAlpha = appAlpha;
@@ -1466,7 +1468,7 @@ namespace PlayLauncher
       string errorMessage = string.Empty;
       List<AnnouncementData> TempAnnouncements = GTPDBSRV1_Operations.GetAnnouncementDataFromDatabase("PurchasesAnnouncements");
 
-      while (TempAnnouncements == null)
+      if (TempAnnouncements == null)
       {
         Thread.Sleep(_repeatTime);
         if (_debugBeep)
@@ -1482,7 +1484,7 @@ namespace PlayLauncher
         Announcements = TempAnnouncements;
 
         AnnoucementsVerticalStack.Children.Clear();
-        IOrderedEnumerable<AnnouncementData> sortedEnum = Announcements.OrderBy(a => DateTime.Parse(a.Date, CultureInfo.GetCultureInfo("en-us")));
+        IOrderedEnumerable<AnnouncementData> sortedEnum = Announcements.OrderBy(a => DateTime.Parse(a.Date, CultureInfo.CurrentCulture));
 
         foreach (var announcement in sortedEnum)
         {
