@@ -1,6 +1,4 @@
-using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 using PlayLauncher.DataStructures;
 using PlayLauncher.Utilities;
 

@@ -1,16 +1,7 @@
-using System;
-using System.CodeDom;
-using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection.Emit;
-using System.Runtime.CompilerServices;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Markup;
-using System.Xml.Serialization;
 using PlayLauncher.DataStructures;
-using Renci.SshNet;
 
 namespace PlayLauncher
 {

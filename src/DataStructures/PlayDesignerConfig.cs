@@ -1,21 +1,5 @@
 using System;
-using System.Linq;
-
-using System.Windows;
-using System.Windows.Markup;
-using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media;
-using System.Windows.Media.Animation;
-using System.Windows.Shell;
-using System.Drawing;
 using Color = System.Drawing.Color;
-
-using System.Runtime.CompilerServices;
-
-using System.Security.Cryptography;
-
-using PlayLauncher.DataStructures;
 using PlayLauncher.Utilities;
 
 namespace PlayLauncher.DataStructures

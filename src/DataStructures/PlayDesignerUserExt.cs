@@ -1,11 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Management;
-using System.Media;
-using System.Security.Cryptography;
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Shapes;
 
 namespace PlayLauncher.DataStructures
 {

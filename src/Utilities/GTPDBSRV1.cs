@@ -1,13 +1,9 @@
-using PlayLauncher;
 using PlayLauncher.DataStructures;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using System.Management;
 using System.Windows;
-using System.Windows.Controls;
-using static System.Net.Mime.MediaTypeNames;
 
 namespace PlayLauncher.Utilities
 {
