@@ -7,22 +7,22 @@ public class GetMemory
 {
     public static UInt32 DisplayTotalRam()
     {
-        UInt32 Myvar = 0;
+        UInt32 totalMemory = 0;
 
         try
         {
-            using ManagementObjectSearcher Showvariable = new ManagementObjectSearcher("root\\CIMV2",
+            using ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2",
                                            "SELECT TotalPhysicalMemory FROM Win32_ComputerSystem");
-            using ManagementObjectCollection Results = Showvariable.Get();
-            double dOut;
-            foreach (ManagementObject ShowMe in Results)
+            using ManagementObjectCollection results = searcher.Get();
+            double bytes;
+            foreach (ManagementObject item in results)
             {
-                if (Double.TryParse(Convert.ToString(ShowMe["TotalPhysicalMemory"]), out dOut))
+                if (Double.TryParse(Convert.ToString(item["TotalPhysicalMemory"]), out bytes))
                 {
                     // Convert.ToUInt32 rounds to the nearest whole number, so 8,386,510,848 bytes
                     // (about 7.81 GiB) gives 8.
-                    Myvar = Convert.ToUInt32(dOut / (1024 * 1024 * 1024));
-                    return Myvar;
+                    totalMemory = Convert.ToUInt32(bytes / (1024 * 1024 * 1024));
+                    return totalMemory;
                 }
             }
         }
@@ -31,7 +31,7 @@ public class GetMemory
             Console.WriteLine(mex.Message);
         }
         // Zero means the query failed or returned nothing parsable.
-        return Myvar;
+        return totalMemory;
     }
 }
 }
