@@ -433,7 +433,7 @@ namespace PlayLauncher
         _PlayDesignerConfigSettings.Local_ApplicationVersion = versionInfo.Comments.Length > 9 ? $"{versionInfo.Comments.Substring(0, 9)}" : versionInfo.Comments;
         var appAlpha = string.Empty;
 
-        if (versionInfo.Comments.ToString().Length > 9)
+        if (versionInfo.Comments.Length > 9)
           appAlpha = $"{versionInfo.Comments.Substring(9, 1)}";
 
         _PlayDesignerConfigSettings.Local_AppAlpha = appAlpha;
@@ -675,19 +675,19 @@ namespace PlayLauncher
       _PlayDesignerConfigSettings.KCDFilename = configRoot.Root.Element("Settings").Descendants("Misc").Descendants("KCDFilename").First().Value;
 
       if (configRoot.Root.Element("Settings").Descendants("Misc").Descendants("ColorWarning").Count() > 0)
-        _PlayDesignerConfigSettings.ColorWarning = (configRoot.Root.Element("Settings").Descendants("Misc").Descendants("ColorWarning").First().Value == "true" ? true : false);
+        _PlayDesignerConfigSettings.ColorWarning = (configRoot.Root.Element("Settings").Descendants("Misc").Descendants("ColorWarning").First().Value == "true");
 
       if (configRoot.Root.Element("Settings").Descendants("Misc").Descendants("GridBackground").Count() > 0)
       {
         var gridBackground = configRoot.Root.Element("Settings").Descendants("Misc").Descendants("GridBackground").First().Value;
-        _PlayDesignerConfigSettings.GridBackground = (gridBackground == "true" ? true : false);
+        _PlayDesignerConfigSettings.GridBackground = (gridBackground == "true");
       }
 
       _PlayDesignerConfigSettings.LastDataUpdate = configRoot.Root.Element("Settings").Descendants("Misc").Descendants("LastDataUpdate").First().Value;
 
       if (configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTabBackground").Count() > 0 && configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab2DBackground").Count() == 0)
       {
-        string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTabBackground").First().Value.ToString().Split(',');
+        string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTabBackground").First().Value.Split(',');
 
         int Alpha = Convert.ToInt32(colorChars[0]);
         int Red = Convert.ToInt32(colorChars[1]);
@@ -699,7 +699,7 @@ namespace PlayLauncher
 
       if (configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab2DBackground") != null && configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab2DBackground").Count() > 0)
       {
-        string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab2DBackground").First().Value.ToString().Split(',');
+        string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab2DBackground").First().Value.Split(',');
 
         int Alpha = Convert.ToInt32(colorChars[0]);
         int Red = Convert.ToInt32(colorChars[1]);
@@ -711,7 +711,7 @@ namespace PlayLauncher
 
       if (configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab3DBackground") != null && configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab3DBackground").Count() > 0)
       {
-        string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab3DBackground").First().Value.ToString().Split(',');
+        string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("DesignTab3DBackground").First().Value.Split(',');
 
         int Alpha = Convert.ToInt32(colorChars[0]);
         int Red = Convert.ToInt32(colorChars[1]);
@@ -723,7 +723,7 @@ namespace PlayLauncher
 
       if (configRoot.Root.Element("Settings").Descendants("UI").Descendants("MainMenuBarColor").Count() > 0)
       {
-        string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("MainMenuBarColor").First().Value.ToString().Split(',');
+        string[] colorChars = configRoot.Root.Element("Settings").Descendants("UI").Descendants("MainMenuBarColor").First().Value.Split(',');
 
         int Alpha = Convert.ToInt32(colorChars[0]);
         int Red = Convert.ToInt32(colorChars[1]);
@@ -776,12 +776,10 @@ namespace PlayLauncher
 
     private VersionType GetPlayDesignerVersionFromDatabase()
     {
-      VersionType appVersion = new VersionType();
-      var FakeKey = "PLKHQ+0hOgvaV3nuNRlooqfm90wn5/xC9+Huma6z+Zg=";
+      var encryptedTableName = "PLKHQ+0hOgvaV3nuNRlooqfm90wn5/xC9+Huma6z+Zg=";
       var _saltString = GTPDBSRV1.Salt;
-      string key = Security.Decrypt(FakeKey, _saltString);
-      appVersion = GTPDBSRV1.GetPlayDesignerApplicationData(key);
-      return appVersion;
+      string tableName = Security.Decrypt(encryptedTableName, _saltString);
+      return GTPDBSRV1.GetPlayDesignerApplicationData(tableName);
     }
 
     private string GetSupportPath(PlayDesignerUser UserInformation)
@@ -887,8 +885,6 @@ namespace PlayLauncher
           {
             if (!File.Exists(_SupportPath + kvp.Value) || new FileInfo(_SupportPath + kvp.Value).Length == 0)
             {
-              string message = SupportURL + kvp.Value;
-
               SFTPDownloadFile(creds, kvp.Value, SupportURL, _SupportPath);
             }
           }
@@ -1033,11 +1029,8 @@ namespace PlayLauncher
     private string GetAttributeFilename()
     {
       string _localAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-      string _PlayDesignerName = $"{this._PlayDesignerName}";
       string _filenameAttributePath = $"{_PlayDesignerName}\\{_PlayDesignerName}.filename";
       string _path = $"{_localAppDataPath}\\{_filenameAttributePath}";
-
-      StringBuilder sb = new StringBuilder();
 
       if (File.Exists(_path))
       {
@@ -1115,10 +1108,9 @@ namespace PlayLauncher
 
       if (passedPlaydesignerVersionCheck)
       {
-        string _PlayDesignerExe2 = $"{PDU.Instance.BinariesPath}PlayDesigner.exe";
-        if (File.Exists(_PlayDesignerExe2))
+        if (File.Exists(_PlayDesignerExe))
         {
-          Utilities.Utilities.Run(_PlayDesignerExe2, "", false);
+          Utilities.Utilities.Run(_PlayDesignerExe, "", false);
           KillApp("");
         }
       }
@@ -1223,10 +1215,10 @@ namespace PlayLauncher
 
     private void TeamViewerBtn_Click(object sender, RoutedEventArgs e)
     {
-      string _TeamviewrExe = $"{PDU.Instance.BinariesPath}Quavivan_TV_QS.exe";
-      if (File.Exists(_TeamviewrExe))
+      string _TeamViewerExe = $"{PDU.Instance.BinariesPath}Quavivan_TV_QS.exe";
+      if (File.Exists(_TeamViewerExe))
       {
-        Utilities.Utilities.Run(_TeamviewrExe, "", false);
+        Utilities.Utilities.Run(_TeamViewerExe, "", false);
       }
     }
 
@@ -1323,7 +1315,6 @@ namespace PlayLauncher
       shortCut.Description = Description;
 
       // Use the given icon path when it names an icon or executable
-      string iconPath = string.Empty;
       if (!string.IsNullOrEmpty(IconPath) && (IconPath.ToUpper().EndsWith(".ICO") || IconPath.ToUpper().EndsWith(".EXE")))
       {
         shortCut.IconLocation = IconPath;
@@ -1377,10 +1368,8 @@ namespace PlayLauncher
       //file path
       var userPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "\\";
       string _shortcut = userPath + $"PlayDesigner.lnk";
-      var toPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + $"\\";
       var PlayDesignerFullPath = $"{PDU.Instance.BinariesPath}ZenviVex.exe";
       string _args = string.Empty;
-      string Iconpath = string.Empty;
       string appPath = PlayDesignerFullPath;
       if (!System.IO.File.Exists(_shortcut))
       {
@@ -1396,11 +1385,9 @@ namespace PlayLauncher
       //file path
       var userPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "\\";
       string _shortcut = userPath + $"Purchase Manager.lnk";
-      var toPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + $"\\";
       var PurchaseManagerFullPath = $"{PDU.Instance.BinariesPath}PurchaseManager.exe";
 
       string _args = string.Empty;
-      string Iconpath = string.Empty;
       string appPath = PurchaseManagerFullPath;
       if (!System.IO.File.Exists(_shortcut))
       {
@@ -1416,11 +1403,9 @@ namespace PlayLauncher
       //file path
       var userPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "\\";
       string _shortcut = userPath + $"Design Services.lnk";
-      var toPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + $"\\";
       var PurchaseManagerFullPath = $"{PDU.Instance.BinariesPath}PurchaseManager.exe";
 
       string _args = "**[PROPOSAL_REQUEST]";
-      string Iconpath = string.Empty;
       string appPath = PurchaseManagerFullPath;
       if (!System.IO.File.Exists(_shortcut))
       {
@@ -1479,9 +1464,7 @@ namespace PlayLauncher
       try
       {
         BrushConverter converter = new BrushConverter();
-        var brush = (System.Windows.Media.Brush)converter.ConvertFromString(hexString);
-
-        return brush;
+        return (System.Windows.Media.Brush)converter.ConvertFromString(hexString);
       }
       catch
       {
