@@ -26,7 +26,7 @@ namespace PlayLauncher.Utilities
         private static int _Timeout = 30;
         private static string _Pooling = "false";
 
-        private static string _SQL_Connection_String = $@"Server={_SRVDC}; Database={_DBDC}; UID={_UDC}; Pwd={_PDC}; Encrypt=True; TrustServerCertificate=False; Connection Timeout=30;";
+        private static string _SQL_Connection_String = $@"Server={_SRVDC}; Database={_DBDC}; UID={_UDC}; Pwd={_PDC}; Encrypt=True; TrustServerCertificate=False; Connection Timeout={_Timeout};";
 
         private static SqlConnection sqlConnection = new SqlConnection();
 
@@ -95,8 +95,8 @@ namespace PlayLauncher.Utilities
                 }
             }
 
-            if (sqlConnection.State == ConnectionState.Closed) Console.WriteLine($@"SQL Connection Closed");
-            else if (sqlConnection.State == ConnectionState.Open) Console.WriteLine($@"SQL Connection Open");
+            if (sqlConnection.State == ConnectionState.Closed) Console.WriteLine("SQL Connection Closed");
+            else if (sqlConnection.State == ConnectionState.Open) Console.WriteLine("SQL Connection Open");
 
             return dtResult;
         }
@@ -222,8 +222,8 @@ namespace PlayLauncher.Utilities
 
             if (ShowConsoleMessages)
             {
-                if (sqlConnection.State == ConnectionState.Closed) Console.WriteLine($@"SQL Connection Closed");
-                else if (sqlConnection.State == ConnectionState.Open) Console.WriteLine($@"SQL Connection Open");
+                if (sqlConnection.State == ConnectionState.Closed) Console.WriteLine("SQL Connection Closed");
+                else if (sqlConnection.State == ConnectionState.Open) Console.WriteLine("SQL Connection Open");
             }
 
             return null;
@@ -236,12 +236,12 @@ namespace PlayLauncher.Utilities
         private static string PDA_TableName = "PlayDesignerApplication"; 
         #endregion Private Methods
 
-        public static VersionType GetPlayDesigner_VersionFromDatabase1()
+        public static VersionType GetPlayDesignerVersionFromDatabase()
         {
             VersionType VT = new VersionType();
 
             string tableName = PDA_TableName;
-            string userType = $@"Rep";
+            string userType = "Rep";
 
             sqlConnection = new SqlConnection(_SQL_Connection_String);
 
@@ -249,7 +249,6 @@ namespace PlayLauncher.Utilities
             {
                 using (sqlConnection)
                 {
-                    userType = $@"Rep";
                     string query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -281,7 +280,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"Internal";
+                    userType = "Internal";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -307,7 +306,7 @@ namespace PlayLauncher.Utilities
                             }
                         }
                     }
-                    userType = $@"IT";
+                    userType = "IT";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -333,7 +332,7 @@ namespace PlayLauncher.Utilities
                             }
                         }
                     }
-                    userType = $@"Launcher";
+                    userType = "Launcher";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -352,7 +351,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
                     
-                    userType = $@"Points";
+                    userType = "Points";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -381,7 +380,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
                     
-                    userType = $@"XML_Path_Internal";
+                    userType = "XML_Path_Internal";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -398,7 +397,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"XML_Path_IT";
+                    userType = "XML_Path_IT";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -415,7 +414,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"Update_Path_Internal";
+                    userType = "Update_Path_Internal";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -432,7 +431,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
                     
-                    userType = $@"Update_Path_IT";
+                    userType = "Update_Path_IT";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -449,7 +448,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"Library";
+                    userType = "Library";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -469,7 +468,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"LibraryUpdate";
+                    userType = "LibraryUpdate";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -497,7 +496,7 @@ namespace PlayLauncher.Utilities
         {
             VersionType VT = new VersionType();
 
-            string userType = $@"Rep";
+            string userType = "Rep";
 
             sqlConnection = new SqlConnection(_SQL_Connection_String);
 
@@ -505,7 +504,6 @@ namespace PlayLauncher.Utilities
             {
                 using (sqlConnection)
                 {
-                    userType = $@"Rep";
                     string query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -540,7 +538,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"Internal";
+                    userType = "Internal";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -571,7 +569,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"IT";
+                    userType = "IT";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -602,7 +600,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"Launcher";
+                    userType = "Launcher";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
                     {
@@ -621,7 +619,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"Points";
+                    userType = "Points";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -644,7 +642,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"XML_Path_Internal";
+                    userType = "XML_Path_Internal";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -661,7 +659,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"XML_Path_IT";
+                    userType = "XML_Path_IT";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -678,7 +676,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"Update_Path_Internal";
+                    userType = "Update_Path_Internal";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -695,7 +693,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
                     
-                    userType = $@"Update_Path_IT";
+                    userType = "Update_Path_IT";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -712,7 +710,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"Library";
+                    userType = "Library";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
 
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
@@ -732,7 +730,7 @@ namespace PlayLauncher.Utilities
                         }
                     }
 
-                    userType = $@"LibraryUpdate";
+                    userType = "LibraryUpdate";
                     query = $"SELECT * FROM [dbo].[{tableName}] WHERE [User] = '{userType}'";
                     using (SqlCommand command = new SqlCommand(query, sqlConnection))
                     {
@@ -755,8 +753,8 @@ namespace PlayLauncher.Utilities
 
             if (ShowConsoleMessages)
             {
-                if (sqlConnection.State == ConnectionState.Closed) Console.WriteLine($@"SQL Connection Closed");
-                else if (sqlConnection.State == ConnectionState.Open) Console.WriteLine($@"SQL Connection Open");
+                if (sqlConnection.State == ConnectionState.Closed) Console.WriteLine("SQL Connection Closed");
+                else if (sqlConnection.State == ConnectionState.Open) Console.WriteLine("SQL Connection Open");
             }
 
             return VT;

@@ -109,13 +109,13 @@ namespace PlayLauncher.Utilities
 					}
 				}
 				if (sqlConnection.State == ConnectionState.Closed)
-					Console.WriteLine(String.Format("GetAnnouncementDataFromDatabase > Connection Closed"));
+					Console.WriteLine("GetAnnouncementDataFromDatabase > Connection Closed");
 				else if (sqlConnection.State == ConnectionState.Open)
-					Console.WriteLine(String.Format("GetAnnouncementDataFromDatabase > Connection Open"));
+					Console.WriteLine("GetAnnouncementDataFromDatabase > Connection Open");
 			}
 			catch
 			{
-				Console.WriteLine(String.Format("Error in function GetAnnouncementDataFromDatabase"));
+				Console.WriteLine("Error in function GetAnnouncementDataFromDatabase");
 				return null;
 			}
 
@@ -142,9 +142,9 @@ namespace PlayLauncher.Utilities
 				}//End of SqlConnection Using Statement
 			}//End of SQLConnection If Statement
 			if (sqlConnection.State == ConnectionState.Closed)
-				Console.WriteLine(String.Format("SQL Connection Closed"));
+				Console.WriteLine("SQL Connection Closed");
 			else if (sqlConnection.State == ConnectionState.Open)
-				Console.WriteLine(String.Format("SQL Connection Open"));
+				Console.WriteLine("SQL Connection Open");
 
 			return sqlDate;
 		}//function GetSQLServerTime

@@ -23,7 +23,7 @@ namespace PlayLauncher.Utilities
         private static int _Timeout = 30;
         private static string _Pooling = "false";
 
-        private static string _SQL_Connection_String = String.Format("Server={0}; Database={1}; UID={2}; Pwd={3}; Encrypt=True; TrustServerCertificate=False; Connection Timeout=30;", _SRVDC, _DBDC, _UDC, _PDC);
+        private static string _SQL_Connection_String = String.Format("Server={0}; Database={1}; UID={2}; Pwd={3}; Encrypt=True; TrustServerCertificate=False; Connection Timeout={4};", _SRVDC, _DBDC, _UDC, _PDC, _Timeout);
 
         private static SqlConnection sqlConnection = new SqlConnection();
         private static bool ShowConsoleMessages = false;
@@ -101,9 +101,9 @@ namespace PlayLauncher.Utilities
                 }
             }
             if (sqlConnection.State == System.Data.ConnectionState.Closed)
-                Console.WriteLine(string.Format("SQL Connection Closed"));
+                Console.WriteLine("SQL Connection Closed");
             else if (sqlConnection.State == System.Data.ConnectionState.Open)
-                Console.WriteLine(string.Format("SQL Connection Open"));
+                Console.WriteLine("SQL Connection Open");
             return DateTimeNow;
         }
 
@@ -210,13 +210,13 @@ namespace PlayLauncher.Utilities
                 }
             }
             if (sqlConnection.State == System.Data.ConnectionState.Closed)
-                Console.WriteLine(string.Format("SQL Connection Closed"));
+                Console.WriteLine("SQL Connection Closed");
             else if (sqlConnection.State == System.Data.ConnectionState.Open)
-                Console.WriteLine(string.Format("SQL Connection Open"));
+                Console.WriteLine("SQL Connection Open");
             return null;
         }
 
-        public static VersionType GetPlayDesigner_VersionFromDatabase1()
+        public static VersionType GetPlayDesignerVersionFromDatabase()
         {
             VersionType pdauser = new VersionType();
 
@@ -728,9 +728,9 @@ namespace PlayLauncher.Utilities
             if (ShowConsoleMessages)
             {
                 if (sqlConnection.State == System.Data.ConnectionState.Closed)
-                    Console.WriteLine(string.Format("SQL Connection Closed"));
+                    Console.WriteLine("SQL Connection Closed");
                 else if (sqlConnection.State == System.Data.ConnectionState.Open)
-                    Console.WriteLine(string.Format("SQL Connection Open"));
+                    Console.WriteLine("SQL Connection Open");
             }
 
             return pdauser;
@@ -838,9 +838,9 @@ namespace PlayLauncher.Utilities
             if (ShowConsoleMessages)
             {
                 if (sqlConnection.State == System.Data.ConnectionState.Closed)
-                    Console.WriteLine(string.Format("SQL Connection Closed"));
+                    Console.WriteLine("SQL Connection Closed");
                 else if (sqlConnection.State == System.Data.ConnectionState.Open)
-                    Console.WriteLine(string.Format("SQL Connection Open"));
+                    Console.WriteLine("SQL Connection Open");
             }
             return null;
         }
@@ -937,9 +937,9 @@ namespace PlayLauncher.Utilities
             if (ShowConsoleMessages)
             {
                 if (sqlConnection.State == System.Data.ConnectionState.Closed)
-                    Console.WriteLine(string.Format("SQL Connection Closed"));
+                    Console.WriteLine("SQL Connection Closed");
                 else if (sqlConnection.State == System.Data.ConnectionState.Open)
-                    Console.WriteLine(string.Format("SQL Connection Open"));
+                    Console.WriteLine("SQL Connection Open");
             }
             return permissions;
         }
@@ -1009,9 +1009,9 @@ namespace PlayLauncher.Utilities
                 return null;
             }
             if (sqlConnection.State == System.Data.ConnectionState.Closed)
-                Console.WriteLine(string.Format("GetDistributorContactByID > Connection Closed"));
+                Console.WriteLine("GetDistributorContactByID > Connection Closed");
             else if (sqlConnection.State == System.Data.ConnectionState.Open)
-                Console.WriteLine(string.Format("GetDistributorContactByID > Connection Open"));
+                Console.WriteLine("GetDistributorContactByID > Connection Open");
 
             return contact;
         }
@@ -1056,9 +1056,9 @@ namespace PlayLauncher.Utilities
                 return (-1, false, false);
             }
             if (sqlConnection.State == System.Data.ConnectionState.Closed)
-                Console.WriteLine(string.Format("GetContactExtByContactID > Connection Closed"));
+                Console.WriteLine("GetContactExtByContactID > Connection Closed");
             else if (sqlConnection.State == System.Data.ConnectionState.Open)
-                Console.WriteLine(string.Format("GetContactExtByContactID > Connection Open"));
+                Console.WriteLine("GetContactExtByContactID > Connection Open");
 
             return (contactID, sales, admin);
         }
@@ -1122,10 +1122,10 @@ namespace PlayLauncher.Utilities
                                             Active = reader["Active"].ToString().Trim(),
                                         };
 
-                                        int pclt = 0;
-                                        int.TryParse(reader["QuavivanLeadtime"].ToString().Trim(), out pclt);
-                                        if (pclt == 0) pclt = -1;
-                                        dc.QuavivanLeadtime = pclt;
+                                        int leadTime = 0;
+                                        int.TryParse(reader["QuavivanLeadtime"].ToString().Trim(), out leadTime);
+                                        if (leadTime == 0) leadTime = -1;
+                                        dc.QuavivanLeadtime = leadTime;
 
                                         company = dc;
                                     }
@@ -1244,9 +1244,9 @@ namespace PlayLauncher.Utilities
             if (ShowConsoleMessages)
             {
                 if (sqlConnection.State == System.Data.ConnectionState.Closed)
-                    Console.WriteLine(string.Format("SQL Connection Closed"));
+                    Console.WriteLine("SQL Connection Closed");
                 else if (sqlConnection.State == System.Data.ConnectionState.Open)
-                    Console.WriteLine(string.Format("SQL Connection Open"));
+                    Console.WriteLine("SQL Connection Open");
             }
             return userData;
         }
@@ -1352,10 +1352,10 @@ namespace PlayLauncher.Utilities
                                             Active = active,
                                         };
 
-                                        int pclt = 0;
-                                        int.TryParse(reader["QuavivanLeadtime"].ToString().Trim(), out pclt);
-                                        if (pclt == 0) pclt = -1;
-                                        Company.QuavivanLeadtime = pclt;
+                                        int leadTime = 0;
+                                        int.TryParse(reader["QuavivanLeadtime"].ToString().Trim(), out leadTime);
+                                        if (leadTime == 0) leadTime = -1;
+                                        Company.QuavivanLeadtime = leadTime;
 
                                         if (!companies.ContainsKey(Company.Company_Name))
                                             companies.Add(Company.Company_Name, Company);
@@ -1367,9 +1367,9 @@ namespace PlayLauncher.Utilities
                 }
 
                 if (sqlConnection.State == System.Data.ConnectionState.Closed)
-                    Console.WriteLine(string.Format("GetDistributorCompanies > Connection Closed"));
+                    Console.WriteLine("GetDistributorCompanies > Connection Closed");
                 else if (sqlConnection.State == System.Data.ConnectionState.Open)
-                    Console.WriteLine(string.Format("GetDistributorCompanies > Connection Open"));
+                    Console.WriteLine("GetDistributorCompanies > Connection Open");
             }
             catch (Exception ex)
             {
