@@ -66,7 +66,7 @@ namespace PlayLauncher
 
         #region Functions
         /// <summary>
-        /// Populates the trumping TextBoxes with corresponding values from assigned _Contact
+        /// Populates the TextBoxes with corresponding values from assigned _Contact
         /// </summary>
         private void PopulateFields()
         {

@@ -73,8 +73,8 @@ namespace PlayLauncher
         /// </summary>
         private void PDUserListBtn_Click(object sender, RoutedEventArgs e)
         {
-            PDUsersWindow pduw = new PDUsersWindow();
-            pduw.ShowDialog ();
+            PDUsersWindow usersWindow = new PDUsersWindow();
+            usersWindow.ShowDialog();
         }
         #region EVENT HANDLERS
         private void OkBtn_Click(object sender, RoutedEventArgs e)

@@ -91,7 +91,7 @@ namespace PlayLauncher
             double fontSize = 11;
             FontFamily fontFamily = new FontFamily("Courier New");
             Brush txtColor = Brushes.Black;
-            StackPanel essPan = new StackPanel() { Orientation = Orientation.Vertical, Margin = new Thickness(0, 0, 0, 0) };
+            StackPanel rowsPan = new StackPanel() { Orientation = Orientation.Vertical, Margin = new Thickness(0, 0, 0, 0) };
 
             TextBox headerUserNameTb = new TextBox() { Text = "UserName", FontFamily = fontFamily, FontSize = fontSize, BorderThickness = new Thickness(0), Background = Brushes.Transparent, Foreground = txtColor, Margin = new Thickness(0, 0, 0, 0), Height = rowHeight, Width = userNameWidth, IsTabStop = false, IsReadOnly = true, IsHitTestVisible = true };
             HeaderRow.Children.Add(headerUserNameTb);
@@ -132,18 +132,18 @@ namespace PlayLauncher
                 TextBox pMTb = new TextBox() { Text = p.Value.PM == "1" ? "Yes" : "No", FontFamily = fontFamily, FontSize = fontSize, BorderThickness = new Thickness(0), Background = Brushes.Transparent, Foreground = txtColor, Margin = new Thickness(5, 0, 0, 0), Height = rowHeight, Width = linkWidth, IsTabStop = false, IsReadOnly = true, IsHitTestVisible = true };
                 sPan.Children.Add(pMTb);
 
-                essPan.Children.Add(sPan);
+                rowsPan.Children.Add(sPan);
             }
             // The header row sits outside the scroller, so it stays in place while the rows scroll
             // vertically.
-            PDUserScroller.Content = essPan;
+            PDUserScroller.Content = rowsPan;
         }
         #endregion
         #region EVENT HANDLERS
         private void ExportBtn_Click(object sender, RoutedEventArgs e)
         {
             // The column order must match the row format below. Lines end with "\n" only.
-            string expString = string.Format("UserName\tCID\tHardwareID\tCPU ID\tHDD ID\tCPU Description\tPM\n");
+            string expString = "UserName\tCID\tHardwareID\tCPU ID\tHDD ID\tCPU Description\tPM\n";
             foreach (KeyValuePair<string,PlayDesignerUserExt> kvp in _UserDictionary)
             {
                 PlayDesignerUserExt p = kvp.Value;
@@ -167,14 +167,13 @@ namespace PlayLauncher
                     // file name and path
                     if (saveFileDialog.FileName != null && saveFileDialog.FileName != string.Empty)
                     {
-                        System.IO.FileInfo fi = new System.IO.FileInfo(saveFileDialog.FileName);
                         // The writer below opens in append mode. Without this delete, the export
                         // would be added after the file's old contents.
                         if (System.IO.File.Exists(saveFileDialog.FileName)) System.IO.File.Delete(saveFileDialog.FileName);
 
                         // StreamWriter writes UTF-8 by default. WriteLine adds one more newline,
                         // so one user gives a header line, a row line and a trailing empty line.
-                        System.IO.StreamWriter sw = new System.IO.StreamWriter(string.Format("{0}", saveFileDialog.FileName), true);
+                        System.IO.StreamWriter sw = new System.IO.StreamWriter(saveFileDialog.FileName, true);
                         sw.WriteLine(expString);
                         sw.Close();
                     }

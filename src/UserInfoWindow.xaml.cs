@@ -76,12 +76,12 @@ namespace PlayLauncher
 
                 if (File.Exists(exePath))
                 {
-                    FileVersionInfo fv = FileVersionInfo.GetVersionInfo(exePath);
+                    FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(exePath);
                     // Comments must hold at least ten characters: the first nine are the version
                     // type and the tenth is the version number, so "ABCDEFGHI2" shows as
                     // "ABCDEFGHI 2". Shorter text throws here.
-                    string versionType = string.Format("{0}", fv.Comments.Substring(0, 9));
-                    string versionNo = string.Format("{0}", fv.Comments.Substring(9, 1));
+                    string versionType = versionInfo.Comments.Substring(0, 9);
+                    string versionNo = versionInfo.Comments.Substring(9, 1);
                     PDVersionTb.Text = string.Format("{0} {1}", versionType, versionNo);
 
                     // The install time is shown only when the executable is found.
@@ -92,8 +92,8 @@ namespace PlayLauncher
 
         private void LinkedAccountBtn_Click(object sender, RoutedEventArgs e)
         {
-            ContactDetailsWindow cdw = new ContactDetailsWindow(_MainWindow, _MainWindow.Distributor, _MainWindow.Contact);
-            cdw.ShowDialog();
+            ContactDetailsWindow contactDetailsWindow = new ContactDetailsWindow(_MainWindow, _MainWindow.Distributor, _MainWindow.Contact);
+            contactDetailsWindow.ShowDialog();
         }
 
         private void OkBtn_Click(object sender, RoutedEventArgs e)
