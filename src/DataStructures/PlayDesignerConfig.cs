@@ -41,7 +41,7 @@ namespace PlayLauncher.DataStructures
         private string _SFTP_Port = "J4o7hxUArHKWiajPN2BB5A==";
         public string SFTP_Port { get { return _SFTP_Port; } set { _SFTP_Port = value; } }
 
-        #region Credentails
+        #region Credentials
         // Update
         private string _Update_SFTP_Username = "th3/653dHeA/2x1wSWfM4w==";
         public string Update_SFTP_Username { get { return _Update_SFTP_Username; } set { _Update_SFTP_Username = value; } }
